@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Belravio.Campaign;
 using Belravio.Util;
-using Belravio.Extensions;
 using ZigZagNyampoo.Manager;
 
 namespace ZigZagNyampoo.Scene.StageSelect {

@@ -1,0 +1,10 @@
+namespace ZigZagNyampoo.Manager
+{
+	public enum GameMode
+	{
+		Normal,
+		Hard,
+		VeryHard,
+		SuperHard
+	}
+}

@@ -1,0 +1,10 @@
+namespace ZigZagNyampoo.Scene.Game
+{
+	public enum FloorType
+	{
+		Normal,
+		Slow,
+		Fast,
+		Random
+	}
+}

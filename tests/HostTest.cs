@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using Example;
+using Kayac.Lobi.SDK;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// Starts the program afresh on the title screen, with empty saved progress in a file of its
+	/// own, unpaced frames and the console captured.
+	/// </summary>
+	public abstract class HostTest : IDisposable
+	{
+		readonly TextWriter console = Console.Out;
+		readonly StringWriter output = new StringWriter();
+
+		protected HostTest()
+		{
+			PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "tests-playerprefs.json");
+			PlayerPrefs.DeleteAll();
+			Screen.width = 1080;
+			Screen.height = 1920;
+			Debug.isDebugBuild = true;
+			LobiCoreBridge.SignedIn = true;
+			Console.SetOut(output);
+			Host.Paced = false;
+			Host.Start();
+		}
+
+		/// <summary>
+		/// What was printed since the last call.
+		/// </summary>
+		protected string Printed()
+		{
+			var text = output.ToString();
+			output.GetStringBuilder().Clear();
+			return text;
+		}
+
+		protected static void Run(params string[] commands)
+		{
+			foreach (var command in commands) {
+				Host.Run(command);
+			}
+		}
+
+		protected static T Find<T>(string name)
+		{
+			var go = GameObject.Find(name);
+			return go == null ? default(T) : go.GetComponent<T>();
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(console);
+		}
+	}
+}
