@@ -33,6 +33,10 @@ namespace Example
 				return;
 			}
 			var argument = words.Length > 1 ? words[1] : "";
+			if (words[0] == "click" || words[0] == "type") {
+				// The screen is drawn, and a new scene started, before the user can touch it.
+				Engine.Frame();
+			}
 			switch (words[0]) {
 				case "click":
 					var button = Find<Button>(argument);
