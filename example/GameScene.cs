@@ -93,7 +93,9 @@ namespace Example
 			goal.tag = "Floor";
 			goal.transform.localScale = new Vector3(3, 1, 3);
 			goal.GetComponent<Rigidbody>().isKinematic = true;
-			new GameObject("Top").transform.parent = goal.transform;
+			foreach (var face in new[] { "Left", "Right", "Top" }) {
+				new GameObject(face).transform.parent = goal.transform;
+			}
 			Trigger("ClearLine", typeof(ClearLine), Vector3.zero, new Vector3(2.4f, 2, 2.4f)).transform.parent = goal.transform;
 			return goal;
 		}

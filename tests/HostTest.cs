@@ -17,6 +17,7 @@ namespace Tests
 	{
 		readonly TextWriter console = Console.Out;
 		readonly StringWriter output = new StringWriter();
+		int read;
 
 		protected HostTest()
 		{
@@ -36,8 +37,8 @@ namespace Tests
 		/// </summary>
 		protected string Printed()
 		{
-			var text = output.ToString();
-			output.GetStringBuilder().Clear();
+			var text = output.ToString().Substring(read);
+			read += text.Length;
 			return text;
 		}
 
@@ -54,9 +55,23 @@ namespace Tests
 			return go == null ? default(T) : go.GetComponent<T>();
 		}
 
+		protected static string Sprite(string name)
+		{
+			return Find<UnityEngine.UI.Image>(name).sprite.name;
+		}
+
+		protected static RectTransform Rect(string name)
+		{
+			return Find<RectTransform>(name);
+		}
+
+		/// <summary>
+		/// A script's exception, which the engine only logs, fails the test.
+		/// </summary>
 		public void Dispose()
 		{
 			Console.SetOut(console);
+			Assert.DoesNotContain("Exception", output.ToString());
 		}
 	}
 }
