@@ -27,10 +27,14 @@ namespace Tests
 			Screen.height = 1920;
 			Debug.isDebugBuild = true;
 			LobiCoreBridge.SignedIn = true;
+			LobiRankingAPIBridge.Uid = "a1b2c3d4e5f6";
+			Environment.SetEnvironmentVariable("WWW_HOSTS", "campaign.example=127.0.0.1:1");
 			Console.SetOut(output);
 			Host.Paced = false;
 			Host.Start();
 		}
+
+		protected string Output { get { return output.ToString(); } }
 
 		/// <summary>
 		/// What was printed since the last call.

@@ -1,5 +1,5 @@
 // Stand-in for the sign-in and ranking SDK: the player is signed in, the scores sent are kept
-// by ranking id, and a ranking request is answered on the next frame by SendMessage.
+// by ranking id, and a ranking request is answered half a second later by SendMessage.
 using System;
 using System.Collections.Generic;
 using LitJson;
@@ -52,7 +52,7 @@ namespace Kayac.Lobi.SDK
 				{ "status_code", "0" },
 				{ "result", new Dictionary<string, object> { { "self_order", self } } }
 			};
-			Engine.nextFrame.Add(() => {
+			Engine.Later(0.5f, () => {
 				var go = GameObject.Find(gameObjectName);
 				if (go != null) {
 					go.SendMessage(callbackMethodName, JsonMapper.ToJson(reply));

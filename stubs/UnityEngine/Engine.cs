@@ -16,7 +16,7 @@ namespace UnityEngine
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
-		internal static readonly List<Action> nextFrame = new List<Action>();
+		static readonly List<KeyValuePair<float, Action>> later = new List<KeyValuePair<float, Action>>();
 		internal static string pendingLevel;
 		static bool building;
 
@@ -37,7 +37,7 @@ namespace UnityEngine
 			}
 			destroyQueue.Clear();
 			coroutines.Clear();
-			nextFrame.Clear();
+			later.Clear();
 			pendingLevel = null;
 			QuitRequested = false;
 			Time.time = 0;
@@ -100,13 +100,23 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToArray()) {
 				Resume(c);
 			}
-			var actions = nextFrame.ToArray();
-			nextFrame.Clear();
-			foreach (var action in actions) {
-				action();
+			foreach (var action in later.ToArray()) {
+				if (action.Key <= Time.time) {
+					later.Remove(action);
+					action.Value();
+				}
 			}
 			Input.EndFrame();
 			EndOfFrame();
+		}
+
+		/// <summary>
+		/// Runs the action in the frame when that many seconds have passed, as a reply that a
+		/// stand-in receives.
+		/// </summary>
+		internal static void Later(float seconds, Action action)
+		{
+			later.Add(new KeyValuePair<float, Action>(Time.time + seconds, action));
 		}
 
 		/// <summary>
