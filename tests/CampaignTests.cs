@@ -48,13 +48,16 @@ namespace Tests
 			});
 		}
 
-		static void OpenTitle(string body, int status = 200)
+		/// <summary>
+		/// Opens the title and waits until the campaign is read or has failed.
+		/// </summary>
+		void OpenTitle(string body, int status = 200)
 		{
-			int answered = CampaignServer.Answered;
+			int mark = Output.Length;
 			CampaignServer.Body = body;
 			CampaignServer.Status = status;
 			Run("load Top");
-			Reply(() => CampaignServer.Answered > answered);
+			Reply(() => Output.IndexOf(status == 200 ? "キャンペーン情報" : "Request error: " + status, mark) >= 0);
 		}
 
 		static void ForceLoad(string body)
@@ -91,8 +94,9 @@ namespace Tests
 			Assert.Null(GameObject.Find("ButtonCampaign"));
 
 			Environment.SetEnvironmentVariable("WWW_HOSTS", "campaign.example=127.0.0.1:1");
+			int mark = Output.Length;
 			Run("load Top");
-			Reply(() => Output.Contains("Request error: Connection refused"));
+			Reply(() => Output.IndexOf("Request error: Connection refused", mark) >= 0);
 			Assert.Contains("Request error: Connection refused", Printed());
 			Assert.Null(GameObject.Find("ButtonCampaign"));
 

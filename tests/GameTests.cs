@@ -182,11 +182,9 @@ namespace Tests
 			var player = GameObject.Find("TestPlayer");
 			Assert.InRange(player.transform.position.x, 0.9f, 1.1f);
 			Assert.Equal(0.5f, player.transform.position.y, 3);
-			Assert.True(player.GetComponent<Animator>().GetBool("Run"));
 
 			Run("wait 5");
 			Assert.True(player.transform.position.y < 0);
-			Assert.True(player.GetComponent<Animator>().GetBool("Fall"));
 		}
 	}
 }

@@ -19,12 +19,6 @@ namespace UnityEngine
 		{
 			bools[name] = value;
 		}
-
-		public bool GetBool(string name)
-		{
-			bool value;
-			return bools.TryGetValue(name, out value) && value;
-		}
 	}
 
 	public class Sprite : Object
@@ -48,20 +42,20 @@ namespace UnityEngine
 		public bool loop;
 		public bool playOnAwake = true;
 
-		public bool isPlaying { get; private set; }
+		bool playing;
 
 		public void Play()
 		{
-			isPlaying = (object)clip != null;
+			playing = (object)clip != null;
 			Console.WriteLine("[speaker] play " + clip?.name + (loop ? " (loop)" : ""));
 		}
 
 		public void Stop()
 		{
-			if (isPlaying) {
+			if (playing) {
 				Console.WriteLine("[speaker] stop " + clip.name);
 			}
-			isPlaying = false;
+			playing = false;
 		}
 
 		public void PlayOneShot(AudioClip clip)

@@ -83,8 +83,6 @@ namespace UnityEngine
 
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
 		public bool CompareTag(string tag)
 		{
 			return owner.CompareTag(tag);
@@ -147,10 +145,6 @@ namespace UnityEngine
 
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		/// <summary>
 		/// A RectTransform among the types replaces the Transform, as for a UI object.
 		/// </summary>
@@ -189,7 +183,7 @@ namespace UnityEngine
 		/// <summary>
 		/// An object already in the running scene gets its Awake at once.
 		/// </summary>
-		public Component AddComponent(Type type)
+		internal Component AddComponent(Type type)
 		{
 			var component = Attach((Component)Activator.CreateInstance(type));
 			Engine.Awaken(this, false);
@@ -225,10 +219,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the named method, private ones too, on each script of the object.
+		/// Calls the named method, private ones too, on each script of the object, unless it is
+		/// inactive.
 		/// </summary>
 		public void SendMessage(string methodName, object value = null)
 		{
+			if (!activeInHierarchy) {
+				return;
+			}
 			foreach (var c in components.ToArray()) {
 				if (c is MonoBehaviour) {
 					Engine.Call(c, methodName, value);

@@ -185,7 +185,7 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static void Save()
+		static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(filePath));
 			File.WriteAllText(filePath, JsonMapper.ToJson(Values));
