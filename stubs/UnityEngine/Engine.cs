@@ -12,7 +12,7 @@ namespace UnityEngine
 		public const float Step = 1f / 60f;
 
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
@@ -232,7 +232,7 @@ namespace UnityEngine
 
 		static MethodInfo FindMethod(Type type, string name)
 		{
-			var key = type.FullName + ":" + name;
+			var key = (type, name);
 			MethodInfo found;
 			if (!methods.TryGetValue(key, out found)) {
 				for (var t = type; t != null && found == null; t = t.BaseType) {

@@ -88,13 +88,22 @@ namespace UnityEngine
 				}
 			}
 
+			// Each collider's box and whether it moves, taken once for all the pairs.
+			var min = new Vector3[colliders.Count];
+			var max = new Vector3[colliders.Count];
+			var moving = new bool[colliders.Count];
+			for (int i = 0; i < colliders.Count; i++) {
+				colliders[i].Bounds(out min[i], out max[i]);
+				moving[i] = Moving(colliders[i]);
+			}
+
 			var now = new Dictionary<KeyValuePair<Collider, Collider>, bool>();
 			for (int i = 0; i < colliders.Count; i++) {
 				for (int j = i + 1; j < colliders.Count; j++) {
 					var a = colliders[i];
 					var b = colliders[j];
 					bool trigger = a.isTrigger || b.isTrigger;
-					if (a.gameObject == b.gameObject || !trigger && !Moving(a) && !Moving(b) || !Touch(a, b, trigger ? 0 : Contact)) {
+					if (a.gameObject == b.gameObject || !trigger && !moving[i] && !moving[j] || !Touch(min[i], max[i], min[j], max[j], trigger ? 0 : Contact)) {
 						continue;
 					}
 					var pair = new KeyValuePair<Collider, Collider>(a, b);
@@ -127,11 +136,8 @@ namespace UnityEngine
 			return body != null && !body.isKinematic;
 		}
 
-		static bool Touch(Collider a, Collider b, float margin)
+		static bool Touch(Vector3 minA, Vector3 maxA, Vector3 minB, Vector3 maxB, float margin)
 		{
-			Vector3 minA, maxA, minB, maxB;
-			a.Bounds(out minA, out maxA);
-			b.Bounds(out minB, out maxB);
 			return minA.x < maxB.x && minB.x < maxA.x && minA.z < maxB.z && minB.z < maxA.z
 				&& minA.y < maxB.y + margin && minB.y < maxA.y + margin;
 		}
