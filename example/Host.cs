@@ -92,7 +92,10 @@ namespace Example
 			return float.Parse(text, CultureInfo.InvariantCulture);
 		}
 
-		static T Find<T>(string name)
+		/// <summary>
+		/// The component of the active object of that name, if it has one.
+		/// </summary>
+		public static T Find<T>(string name)
 		{
 			var go = GameObject.Find(name);
 			return go == null ? default(T) : go.GetComponent<T>();

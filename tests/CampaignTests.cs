@@ -6,6 +6,7 @@ using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Example.Host;
 using ZigZagNyampoo.Manager;
 
 namespace Tests
@@ -133,10 +134,10 @@ namespace Tests
 		{
 			OpenTitle(Campaign(-1, 1));
 			Run("click ButtonStart", "click ButtonNormal", "click ButtonNext", "click ButtonNext", "click ButtonNext");
-			Assert.Equal("CampaignLock", TypeSprite(25));
+			Assert.Equal("CampaignLock", StageImage(25, "ImageType"));
 			Run("click ButtonDebugUnlock", "click ButtonNext", "click ButtonNext", "click ButtonNext");
-			Assert.Equal("CampaignNotClear", TypeSprite(25));
-			Assert.Equal("NormalNotClear", TypeSprite(24));
+			Assert.Equal("CampaignNotClear", StageImage(25, "ImageType"));
+			Assert.Equal("NormalNotClear", StageImage(24, "ImageType"));
 		}
 
 		[Fact]
@@ -171,11 +172,6 @@ namespace Tests
 			Run("click ButtonClose");
 			Assert.NotNull(GameObject.Find("ButtonTop"));
 			Assert.Null(GameObject.Find("CampaignDialog(Clone)"));
-		}
-
-		static string TypeSprite(int number)
-		{
-			return GameObject.Find("StageButton" + number).transform.FindChild("ImageType").GetComponent<Image>().sprite.name;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Example.Host;
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Scene.Game;
 

@@ -53,20 +53,24 @@ namespace Tests
 			}
 		}
 
-		protected static T Find<T>(string name)
-		{
-			var go = GameObject.Find(name);
-			return go == null ? default(T) : go.GetComponent<T>();
-		}
-
 		protected static string Sprite(string name)
 		{
-			return Find<UnityEngine.UI.Image>(name).sprite.name;
+			return Host.Find<UnityEngine.UI.Image>(name).sprite.name;
 		}
 
 		protected static RectTransform Rect(string name)
 		{
-			return Find<RectTransform>(name);
+			return Host.Find<RectTransform>(name);
+		}
+
+		protected static GameObject Stage(int number)
+		{
+			return GameObject.Find("StageButton" + number);
+		}
+
+		protected static string StageImage(int number, string child)
+		{
+			return Stage(number).transform.FindChild(child).GetComponent<UnityEngine.UI.Image>().sprite.name;
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Example.Host;
 using ZigZagNyampoo.Manager;
 using ZigZagNyampoo.Util;
 
@@ -194,16 +195,6 @@ namespace Tests
 			Assert.Equal(new Rect(0, 0.1f, 1, 0.8f).ToString(), Find<Camera>("GameCamera").rect.ToString());
 			Assert.Equal(new Rect(0, 0.1f, 1, 0.8f).ToString(), Find<Camera>("SkyCamera").rect.ToString());
 			Assert.Equal(1920, Rect("Container").sizeDelta.y, 3);
-		}
-
-		static GameObject Stage(int number)
-		{
-			return GameObject.Find("StageButton" + number);
-		}
-
-		static string StageImage(int number, string child)
-		{
-			return Stage(number).transform.FindChild(child).GetComponent<Image>().sprite.name;
 		}
 	}
 }
