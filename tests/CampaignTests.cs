@@ -61,12 +61,13 @@ namespace Tests
 			Reply(() => Output.IndexOf(status == 200 ? "キャンペーン情報" : "Request error: " + status, mark) >= 0);
 		}
 
-		static void ForceLoad(string body)
+		static bool ForceLoad(string body)
 		{
 			bool loaded = false;
 			CampaignServer.Body = body;
 			CampaignManager.Instance.LoadCampaign(() => loaded = true, true);
 			Reply(() => loaded);
+			return loaded;
 		}
 
 		[Fact]
@@ -114,13 +115,16 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AnUnparsableDateKeepsTheSavedCampaignAndBothEndDaysCount()
+		public void AnUnreadableReplyOrDateKeepsTheSavedCampaignAndBothEndDaysCount()
 		{
 			OpenTitle(Campaign(0, 0));
 			Assert.NotNull(GameObject.Find("ButtonCampaign"));
 			var text = CampaignManager.Instance.GetCampaignText();
 
 			ForceLoad(Campaign(5, 6, "not a date"));
+			Assert.True(ForceLoad("{\"start\": \"" + Day(5) + "\"}"));
+			Assert.True(ForceLoad("{\"start\": null}"));
+			Assert.True(ForceLoad("not json"));
 			Assert.Equal(text, CampaignManager.Instance.GetCampaignText());
 			Assert.True(CampaignManager.Instance.IsDuringCampaign());
 			ForceLoad(Campaign(1, 2));

@@ -85,7 +85,11 @@ namespace Belravio.Campaign
 			if (www.error != null) {
 				Log.W ("Request error: " + www.error);
 			} else if (www.isDone) {
-				ParseCampaignJSON (www.text);
+				try {
+					ParseCampaignJSON (www.text);
+				} catch (Exception) {
+					// A reply that is not JSON or lacks a field keeps the cached values.
+				}
 			}
 
 			completeLoadDelegate ();
