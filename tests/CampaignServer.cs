@@ -42,8 +42,12 @@ namespace Tests
 			bool found = Body != null && context.Request.Url.AbsolutePath == "/info/campaign_android.json";
 			context.Response.StatusCode = found ? Status : 404;
 			var bytes = Encoding.UTF8.GetBytes(found ? Body : "");
-			context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-			context.Response.Close();
+			try {
+				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				context.Response.Close();
+			} catch (HttpListenerException) {
+				// the request was stopped before its answer
+			}
 			Interlocked.Increment(ref Answered);
 		}
 	}

@@ -3,12 +3,15 @@
 // address on this machine, over plain http.
 using System;
 using System.Net.Http;
+using System.Threading;
 
 namespace UnityEngine
 {
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
+
+		readonly CancellationTokenSource cancel = new CancellationTokenSource();
 
 		volatile bool done;
 
@@ -22,6 +25,14 @@ namespace UnityEngine
 		public string error { get; private set; }
 
 		public string text { get; private set; }
+
+		/// <summary>
+		/// Stops the request if it is still running.
+		/// </summary>
+		public void Dispose()
+		{
+			cancel.Cancel();
+		}
 
 		static Uri Redirect(Uri uri)
 		{
@@ -37,8 +48,8 @@ namespace UnityEngine
 		async void Fetch(Uri uri)
 		{
 			try {
-				using (var response = await client.GetAsync(uri)) {
-					text = await response.Content.ReadAsStringAsync();
+				using (var response = await client.GetAsync(uri, cancel.Token)) {
+					text = await response.Content.ReadAsStringAsync(cancel.Token);
 					if (!response.IsSuccessStatusCode) {
 						error = (int)response.StatusCode + " " + response.ReasonPhrase;
 					}

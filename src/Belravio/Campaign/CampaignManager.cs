@@ -91,6 +91,7 @@ namespace Belravio.Campaign
 					// A reply that is not JSON or lacks a field keeps the cached values.
 				}
 			}
+			www.Dispose ();
 
 			completeLoadDelegate ();
 		}
