@@ -75,7 +75,7 @@ namespace ZigZagNyampoo.Scene.Clear
 		{
 			Log.D("Click Campaign");
 			Singleton<SoundManager>.Instance.PlaySE("se_select_button");
-			GameObject clone = Instantiate (CampaignDialog) as GameObject;
+			GameObject clone = Instantiate (CampaignDialog);
 			clone.GetComponent<CampaignDialog>().SetCallFromClearDialog(PanelOverlay);
 		}
 

@@ -93,7 +93,7 @@ namespace ZigZagNyampoo.Scene.Game
                 {
                     positionX += additionX * courseControl;
                     positionZ += additionZ;
-                    GameObject instance = Instantiate(clone) as GameObject;
+                    GameObject instance = Instantiate(clone);
                     instance.transform.parent = FloorContainer.transform;
                     instance.transform.localPosition = new Vector3(positionX, 0.0f, positionZ);
 
@@ -132,7 +132,7 @@ namespace ZigZagNyampoo.Scene.Game
             // The goal is placed only once every remaining segment has been built.
             if (floorKindCount == floors.Count)
             {
-                GameObject instance = Instantiate(FloorGoal) as GameObject;
+                GameObject instance = Instantiate(FloorGoal);
                 float addUnit = Mathf.Sqrt(Mathf.Pow(FloorGoal.transform.localScale.x, 2) + Mathf.Pow(FloorGoal.transform.localScale.z, 2));
                 instance.transform.parent = FloorContainer.transform;
                 // The goal goes one more step along the last direction. Its z also gains the
