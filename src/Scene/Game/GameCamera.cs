@@ -42,7 +42,7 @@ namespace ZigZagNyampoo.Scene.Game
 		private void SetCameraView () {
 			Camera camera = gameObject.GetComponent<Camera>();
 
-			float BASE_AMBP = 0.6666667f;
+			float BASE_ASPECT = 0.6666667f;
 
 			float nowAspect = ((float)Screen.width / (float)Screen.height);
 			Log.D("Screen.width: " + Screen.width);
@@ -70,7 +70,7 @@ namespace ZigZagNyampoo.Scene.Game
 			float tanHalfVertical = Mathf.Tan(camera.fieldOfView * Mathf.Deg2Rad * 0.5f);
 			// Widens the vertical FOV so the horizontal view matches a 2:3 screen. At 0.5625 the
 			// half-angle tangent grows by a factor of 1.185.
-			float vertical = 2.0f * Mathf.Atan(tanHalfVertical * (BASE_AMBP / nowAspect));
+			float vertical = 2.0f * Mathf.Atan(tanHalfVertical * (BASE_ASPECT / nowAspect));
 			camera.fieldOfView = vertical * Mathf.Rad2Deg;
 		}
 

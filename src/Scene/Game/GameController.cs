@@ -100,7 +100,7 @@ namespace ZigZagNyampoo.Scene.Game
 			SoundManager.Instance.StopBGM();
 			SoundManager.Instance.PlaySE( "se_select_gamestart" );
 
-			string[] clipNiceNames = {
+			string[] clipNames = {
 				"bgm_game_1",
 				"bgm_game_2",
 				"bgm_game_3",
@@ -111,7 +111,7 @@ namespace ZigZagNyampoo.Scene.Game
 
 			// Random.Range with int bounds excludes the max, so every index from 0 to 5 can be
 			// picked.
-			SoundManager.Instance.PlayBGM( clipNiceNames[ Random.Range( 0, clipNiceNames.Length ) ] );
+			SoundManager.Instance.PlayBGM( clipNames[ Random.Range( 0, clipNames.Length ) ] );
 		}
 		
 		void Update () {
