@@ -135,7 +135,7 @@ namespace Tests
 			Assert.Equal(0, GameManager.Instance.DebugSpeed);
 			Assert.NotNull(GameObject.Find("Contents"));
 
-			PlayerPrefsManager.ShowedTuotrial = true;
+			PlayerPrefsManager.ShowedTutorial = true;
 			Run("back", "click StageButton3");
 			Assert.NotNull(GameObject.Find("FloorContainer"));
 			Run("load StageSelect", "click ButtonBack");
@@ -150,9 +150,9 @@ namespace Tests
 			Run("click ButtonStart", "click ButtonNormal", "click StageButton1", "back");
 			Assert.NotNull(GameObject.Find("ButtonPrev"));
 			Run("click StageButton1");
-			Assert.False(PlayerPrefsManager.ShowedTuotrial);
+			Assert.False(PlayerPrefsManager.ShowedTutorial);
 			Run("click ButtonStart");
-			Assert.True(PlayerPrefsManager.ShowedTuotrial);
+			Assert.True(PlayerPrefsManager.ShowedTutorial);
 			Assert.NotNull(GameObject.Find("FloorContainer"));
 		}
 

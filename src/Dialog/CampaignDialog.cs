@@ -72,7 +72,7 @@ namespace ZigZagNyampoo.Dialog
 					ShowLobiError();
 				}
 			} else {
-				ApplyCampagin();
+				ApplyCampaign();
 			}
 		}
 
@@ -91,7 +91,7 @@ namespace ZigZagNyampoo.Dialog
 			Destroy(this.gameObject);
 		}
 
-	    private void ApplyCampagin()
+	    private void ApplyCampaign()
 	    {
 	        // Only the first five characters of the uid go into the post; a missing uid gives an
 	        // empty part.
@@ -161,7 +161,7 @@ namespace ZigZagNyampoo.Dialog
 			if (string.IsNullOrEmpty(uid)) {
 				ShowLobiError();
 			} else {
-				ApplyCampagin();
+				ApplyCampaign();
 			}
 		}
 

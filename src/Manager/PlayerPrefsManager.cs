@@ -173,10 +173,7 @@ namespace ZigZagNyampoo.Manager
 			set { PlayerPrefs.SetInt(KeyClearedStageCountSuperHard, value); }
 		}
 
-		/// <summary>
-		/// The property name is spelled as shown, so callers must use this exact name.
-		/// </summary>
-		public static bool ShowedTuotrial
+		public static bool ShowedTutorial
 		{
 			get { return Belravio.Util.PlayerPrefsX.GetBool(KeyShowedTutorial, false); }
 			set { Belravio.Util.PlayerPrefsX.SetBool(KeyShowedTutorial, value); }

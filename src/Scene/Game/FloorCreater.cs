@@ -107,8 +107,8 @@ namespace ZigZagNyampoo.Scene.Game
                     else
                     {
                         disableMesh = instance.transform.FindChild("Right").gameObject;
-                        var oldRotaion = instance.transform.FindChild("Top").localRotation.eulerAngles;
-                        instance.transform.FindChild("Top").localRotation = Quaternion.Euler (oldRotaion.x, 270f, oldRotaion.z);
+                        var oldRotation = instance.transform.FindChild("Top").localRotation.eulerAngles;
+                        instance.transform.FindChild("Top").localRotation = Quaternion.Euler (oldRotation.x, 270f, oldRotation.z);
                     }
                     disableMesh.SetActive(false);
 
@@ -141,8 +141,8 @@ namespace ZigZagNyampoo.Scene.Game
 
                 if (courseControl == 1)
                 {
-                    var oldRotaion = instance.transform.FindChild("Top").localRotation.eulerAngles;
-                    instance.transform.FindChild("Top").localRotation = Quaternion.Euler (oldRotaion.x, 180f, oldRotaion.z);
+                    var oldRotation = instance.transform.FindChild("Top").localRotation.eulerAngles;
+                    instance.transform.FindChild("Top").localRotation = Quaternion.Euler (oldRotation.x, 180f, oldRotation.z);
                 }
                 floorCount++;
 				Log.D("Created Goal Floor!");

@@ -42,7 +42,7 @@ namespace ZigZagNyampoo.Scene.StageSelect {
 			}
 
 			// Layout runs once here; paging later only relabels the same 25 buttons.
-			SetUIPostion();
+			SetUIPosition();
 			SetPagingButton();
 			SetStageButton();
 		}
@@ -175,7 +175,7 @@ namespace ZigZagNyampoo.Scene.StageSelect {
 			Application.LoadLevel("StageSelect");
 		}
 
-		void SetUIPostion() {
+		void SetUIPosition() {
 			float PagingContainerTopPadding = 270;
 
 			var stageButtonContainerRect = StageButtonContainer.GetComponent<RectTransform>();

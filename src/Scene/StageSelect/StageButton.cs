@@ -101,8 +101,8 @@ namespace ZigZagNyampoo.Scene.StageSelect {
 				}
 			}
 
-			// The tutorial is shown until its Start button sets ShowedTuotrial.
-			if(PlayerPrefsManager.ShowedTuotrial) {
+			// The tutorial is shown until its Start button sets ShowedTutorial.
+			if(PlayerPrefsManager.ShowedTutorial) {
 				Application.LoadLevel("Game");
 			} else {
 				Application.LoadLevel("Tutorial");

@@ -29,7 +29,7 @@ namespace ZigZagNyampoo.Scene.Tutorial {
 			SoundManager.Instance.PlaySE("se_select_button");
 
 			// Setting the flag makes later stage picks skip this screen.
-			PlayerPrefsManager.ShowedTuotrial = true;
+			PlayerPrefsManager.ShowedTutorial = true;
 			Application.LoadLevel("Game");
 		}
 	}
